@@ -54,7 +54,7 @@ namespace 聚划算商家自动出价器
             var dt = new DateTime();
             // If parsing fails, dt stays DateTime.MinValue, which is never later than now, so the
             // key is rejected.
-            DateTime.TryParse(key.Substring(key.Length - 8), out dt);
+            DateTime.TryParse(key.Substring(key.Length - 10), out dt);
             // The whole key must be rebuilt exactly from this machine's identifier and its own
             // date, and that date must still lie ahead.
             return (Encrypt(DiskSerialNumber, dt) == key) && dt.CompareTo(DateTime.Now) > 0;
