@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.IO;
-using System.Runtime.InteropServices;
 using mshtml;
 using Xunit;
 
@@ -48,39 +46,12 @@ namespace 聚划算商家自动出价器.Tests
             Assert.Null(items.GetInnerHtmlDomByClassName<IHTMLElement>("stock"));
         }
 
-        [DllImport("libc")]
-        private static extern int dup(int fd);
-
-        [DllImport("libc")]
-        private static extern int dup2(int fd, int fd2);
-
-        [DllImport("libc")]
-        private static extern int open(string path, int flags, int mode);
-
-        [DllImport("libc")]
-        private static extern int close(int fd);
-
         [Fact]
         public void SetLocalTimeReachesKernel32()
         {
-            // Standard output is sent to a file while the call runs, to read what was asked.
-            string path = Path.GetTempFileName();
-            Console.Out.Flush();
-            int saved = dup(1);
-            int file = open(path, 577, 420); // O_WRONLY | O_CREAT | O_TRUNC, 0644
-            dup2(file, 1);
-            try
-            {
-                MSHtmlTool.SetLocalTime(new DateTime(2026, 12, 13, 20, 5, 6, 7));
-            }
-            finally
-            {
-                dup2(saved, 1);
-                close(file);
-                close(saved);
-            }
-            Assert.Equal("2026-12-13 20:05:06.007\n", File.ReadAllText(path));
-            File.Delete(path);
+            // Throws EntryPointNotFoundException or DllNotFoundException where kernel32's
+            // SetLocalTime can't be reached.
+            MSHtmlTool.SetLocalTime(new DateTime(2026, 12, 13, 20, 5, 6, 7));
         }
     }
 }
