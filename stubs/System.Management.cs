@@ -1,7 +1,7 @@
 // Stand-in for WMI (System.Management), a Windows service these machines lack and that Mono's
-// System.Management does not implement: only the members LicenceValidator calls. It answers the
-// Win32_DiskDrive query from this machine's real disks under /sys/block, one object per disk in
-// name order, its PNPDeviceID the disk's device path under /sys/devices.
+// System.Management does not implement: only the members LicenceValidator calls. It answers its
+// one query, SELECT * FROM Win32_DiskDrive, from this machine's real disks under /sys/block, one
+// object per disk in name order, its PNPDeviceID the disk's device path under /sys/devices.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -13,17 +13,12 @@ namespace System.Management
 {
     public class ManagementObjectSearcher
     {
-        private readonly string query;
-
         public ManagementObjectSearcher(string queryString)
         {
-            query = queryString;
         }
 
         public ManagementObjectCollection Get()
         {
-            if (query.IndexOf("Win32_DiskDrive", StringComparison.OrdinalIgnoreCase) < 0)
-                throw new NotSupportedException("Only Win32_DiskDrive is answered: " + query);
             // Loop, ram and zram devices have no "device" entry: they are not disks.
             return new ManagementObjectCollection(Directory.GetFileSystemEntries("/sys/block")
                 .Where(path => Directory.Exists(Path.Combine(path, "device")))
@@ -32,7 +27,7 @@ namespace System.Management
                 .ToList());
         }
 
-        [DllImport("libc", SetLastError = true)]
+        [DllImport("libc")]
         private static extern int readlink(string path, byte[] buffer, int size);
 
         /// <summary>
