@@ -37,8 +37,6 @@ namespace System.Management
         {
             var buffer = new byte[4096];
             int length = readlink(blockPath, buffer, buffer.Length);
-            if (length < 0)
-                return blockPath;
             return Path.GetFullPath(Path.Combine("/sys/block", Encoding.UTF8.GetString(buffer, 0, length)));
         }
     }
