@@ -21,7 +21,7 @@ namespace 聚划算商家自动出价器.Tests
         [Fact]
         public void IdentifierIsReadFromThisMachinesDisks()
         {
-            // The identifier that the job gives when no disk is read (WMI failing).
+            // The identifier given when no disk is read (WMI failing).
             const string noDisks = "836986E95CB1A5CF551AAD9C1F5FC3B5";
             Assert.NotEqual(noDisks, LicenceValidator.DiskSerialNumber);
             Assert.Equal(LicenceValidator.DiskSerialNumber, LicenceValidator.DiskSerialNumber);
